@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using System.Windows;
+using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media;
 using WpfApp1;
@@ -135,6 +136,8 @@ namespace Stuck_Pixels
         /// </summary>
         private void ButtonCommencer_Click(object sender, RoutedEventArgs e)
         {
+            // Durée choisie, en secondes (Tag de l'élément sélectionné)
+            Max = int.Parse((string)((ComboBoxItem)ComboBoxTemps.SelectedItem).Tag);
             WindowRepair windowRepair = new WindowRepair();
             windowRepair.Show();
         }
