@@ -37,7 +37,7 @@ public static class ClassUpdate
             // falls into the empty catch and EtatUpdate stays as it was.
             client.Timeout = TimeSpan.FromSeconds(5);
 
-            string url = "http://softwares.zaldaro.example/update.php?ID=" + ID.ToString();
+            string url = "https://softwares.zaldaro.example/update.php?ID=" + ID.ToString();
             string response = await client.GetStringAsync(url).ConfigureAwait(false);
 
             string VersionServeur = response.Trim();
@@ -65,7 +65,7 @@ public static class ClassUpdate
                         {
                             Process.Start(new ProcessStartInfo
                             {
-                                FileName = "http://softwares.zaldaro.example/software.php?ID=" + ID.ToString(),
+                                FileName = "https://softwares.zaldaro.example/software.php?ID=" + ID.ToString(),
                                 UseShellExecute = true
                             });
                         }

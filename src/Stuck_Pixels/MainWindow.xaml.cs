@@ -110,7 +110,7 @@ namespace Stuck_Pixels
                     {
                         Process.Start(new ProcessStartInfo
                         {
-                            FileName = "http://softwares.zaldaro.example/software.php?ID=" + ClassUpdate.ID.ToString(),
+                            FileName = "https://softwares.zaldaro.example/software.php?ID=" + ClassUpdate.ID.ToString(),
                             UseShellExecute = true
                         });
                     }
