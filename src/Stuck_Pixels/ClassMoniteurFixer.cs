@@ -29,8 +29,8 @@ namespace Stuck_Pixels
         public ClassMoniteurFixer()
         {
             // Matches TailleCarre so layout reserves exactly the drawn area.
-            Width = 256;
-            Height = 256;
+            Width = TailleCarre;
+            Height = TailleCarre;
 
             ImageBitmap = new WriteableBitmap(
                 TailleCarre, TailleCarre,
